@@ -640,10 +640,10 @@ public class Game : MScene {
         // than a given text.
         if(parameters[0] == null) // if all parameters empty (show random)
         {
-            float p = UnityEngine.Random.Range(0f, 1f);
+            float chance = UnityEngine.Random.Range(0f, 1f);
             // Tips are shown in order and each only once; once they run out, only patient news is
             // shown.
-            if (HelpCount < StaticData.Advices.Length && p < 0.7f) // show next tip while tips remain (70% chance)
+            if (HelpCount < StaticData.Advices.Length && chance < 0.7f) // show next tip while tips remain (70% chance)
             {
                 print(HelpCount);
                 LabelNews.text = StaticData.Advices[HelpCount++].textAdvice;

@@ -182,7 +182,7 @@ public class Tutorial : MonoBehaviour {
 						// Candidates are abilities not yet bought (level 0) that the current
 						// Game.Dna can pay for. If none qualify, the pointer is left as it is.
 						var l = from x in Game.instance.abilityList
-								where x.abilityLevel == 0 && x.getCurrentCostOfAbilty() <= Game.Dna && x.getType().Equals(AbilityType.ABILITY)
+								where x.abilityLevel == 0 && x.getCurrentCostOfAbilty() <= Game.Dna && x.getType().Equals(AbilityType.VIRUS)
 								select x;
 						if (l.Count() == 0) {
 							return;
@@ -206,7 +206,7 @@ public class Tutorial : MonoBehaviour {
 				if (tutor_active) {
 					if (step == StepTutor.Show_ability || step == StepTutor.Show_evolve)  {
 						var l = from x in Game.instance.abilityList
-								where x.abilityLevel == 0 && x.getCurrentCostOfAbilty() <= Game.Dna && x.getType().Equals(AbilityType.MUTATION)
+								where x.abilityLevel == 0 && x.getCurrentCostOfAbilty() <= Game.Dna && x.getType().Equals(AbilityType.STUDY)
 								select x;
 						if (l.Count() != 0) {
 							var ab = l.ToList()[UnityEngine.Random.Range(0, l.Count())];

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
-public class Evolve : MUIComponent
+public class MButton : MUIComponent
 {
     public delegate void Func(MButton target);
     public Func onClick;
@@ -46,6 +46,7 @@ public class Evolve : MUIComponent
     }
     protected virtual void MouseDown()
     {
+        if (onDown != null) onDown(this);
         if (bonusPopup)
         {
             // Each press adds another click handler that grants 100 DNA and hides this object.
@@ -97,6 +98,7 @@ public class Evolve : MUIComponent
     void OnMouseUpAsButton()
     {
         MouseUp();
+        if (onClick != null) onClick(this);
     }
 
     public bool enable
