@@ -321,8 +321,7 @@ public class Game : MScene {
 		};
         PauseBtn.onClick += delegate //click on pause btn
         {
-            // Unlike the system back action, this one does not remove itself from BackButton.
-            BackButton.AddAction(delegate { Pause.SetActive(false); Time.timeScale = 1; tutorial.resumeTutorial(); });
+            BackButton.AddAction(delegate { BackButton.RemoveAction(); Pause.SetActive(false); Time.timeScale = 1; tutorial.resumeTutorial(); });
             
             tutorial.stopTutorial();
             Pause.SetActive(true); // activate pause panel

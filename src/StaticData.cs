@@ -61,9 +61,9 @@ public class StaticData {
     public static int dnaPoints;
 
     /// <summary>
-    /// Reset to Level.EASY by loadDefault on every Init.
+    /// Starts at Level.EASY; only Settings changes it, so the choice outlives Init.
     /// </summary>
-    public static Level difficult;
+    public static Level difficult = Level.EASY;
 
     /// <summary>
     /// Static field initializers run in the order they are written. This field must stay above
@@ -495,7 +495,7 @@ public class StaticData {
     public static void Init()
     {
         LoadResources();
-        // Must come after the images are loaded. It also overwrites difficult, step and dnaPoints
+        // Must come after the images are loaded. It also overwrites step and dnaPoints
         // with their starting values on every call, so calling Init again resets progress held in
         // these fields.
         loadDefault();
@@ -569,10 +569,9 @@ public class StaticData {
 
     /// <summary>
     /// Sets the in-memory starting state before Load runs. Load only touches the tutorial flag and
-    /// the popup tuning, so these three values always start from the same defaults.
+    /// the popup tuning, so these two values always start from the same defaults.
     /// </summary>
     private static void loadDefault() {
-        difficult = Level.EASY;
         step = StepTutor.Show_bodyPart;
         dnaPoints = 0;
         Load();

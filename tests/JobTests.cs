@@ -357,4 +357,29 @@ public class JobTests
 		Assert.True(Play.Shown("PlayBtn"));
 		Assert.False(Play.Shown("TutorialOld"));
 	}
+
+	[Fact]
+	public void Difficulty_ChosenInSettings_ReachesTheGame()
+	{
+		Play.Start("Settings");
+		Play.Do("tap HardBtn", "tap BackBtn", "wait 3", "tap PlayBtn", "wait 2");
+		Assert.Contains("scene Game", Play.output.ToString());
+		Play.Do("wait 19");
+		Assert.Equal("8", Play.Text("DaysLabel"));
+		Assert.False(Play.Shown("NewsPopup"));
+		Play.Do("wait 1.5");
+		Assert.Equal("9", Play.Text("DaysLabel"));
+		Assert.Equal("Cure progress", Play.Text("NewsHeader"));
+	}
+
+	[Fact]
+	public void PauseButton_ThenBackKey_LeavesTheBackKeyPausing()
+	{
+		Play.Start("Game");
+		Play.Do("tap PauseBtn", "back");
+		Assert.False(Play.Shown("Pause"));
+		Play.Do("back");
+		Assert.True(Play.Shown("Pause"));
+		Assert.Equal(0, Time.timeScale);
+	}
 }
