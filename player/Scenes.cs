@@ -97,14 +97,14 @@ public static class Scenes
 		game.VirusBackBtn = Button<MButton>("VirusBackBtn", game.VirusMenu, -4, -4.5f);
 		game.VirusMenu.SetActive(false);
 
-		game.Pause = Sprite("Pause", null, 0, 0);
+		game.Pause = Popup("Pause");
 		game.PlayBtn = Button<MButton>("PlayBtn", game.Pause, 0, 1);
 		game.MenuBtn = Button<MButton>("MenuBtn", game.Pause, 0, -1);
 		game.Pause.SetActive(false);
-		game.HelpPopup = Sprite("HelpPopup", null, 0, 0);
+		game.HelpPopup = Popup("HelpPopup");
 		game.closeHelp = Button<MButton>("closeHelp", game.HelpPopup, 3, 3);
 		game.HelpPopup.SetActive(false);
-		game.NewsPopup = Sprite("NewsPopup", null, 0, 0);
+		game.NewsPopup = Popup("NewsPopup");
 		game.NewsHeader = Label("NewsHeader", game.NewsPopup, 0, 3);
 		game.NewsIcon = Sprite("NewsIcon", game.NewsPopup, -3, 2).GetComponent<SpriteRenderer>();
 		game.LabelNews = Label("LabelNews", game.NewsPopup, 0, 1);
@@ -137,8 +137,7 @@ public static class Scenes
 
 	static void LevelsScene()
 	{
-		GameObject scroller = Make("DragScroller", null, 0, 0);
-		scroller.AddComponent<BoxCollider2D>();
+		GameObject scroller = Popup("DragScroller");
 		DragScroller levels = scroller.AddComponent<DragScroller>();
 		levels.items = new Sprite[] { new Sprite("level1"), new Sprite("level2"), new Sprite("level3"), new Sprite("level4") };
 		levels.leftarrow = Button<MButton>("LeftArrow", null, 0, 0).gameObject;
@@ -152,7 +151,7 @@ public static class Scenes
 
 	static void FinishScene()
 	{
-		GameObject popup = Sprite("Finish", null, 0, 0);
+		GameObject popup = Popup("Finish");
 		MFinish finish = popup.AddComponent<MFinish>();
 		finish.resumeBtn = Button<MButton>("resumeBtn", popup, 0, -1);
 		Sounds(popup, "DownSnd", "UpSnd");
@@ -160,8 +159,7 @@ public static class Scenes
 
 	static void TutorialOldScene()
 	{
-		GameObject board = Sprite("TutorialOld", null, 0, 0);
-		board.AddComponent<BoxCollider2D>();
+		GameObject board = Popup("TutorialOld");
 		TutorialOld tutorial = board.AddComponent<TutorialOld>();
 		tutorial.TutorialObjects = new GameObject[12];
 		for (int i = 0; i < 12; i++)
@@ -195,6 +193,14 @@ public static class Scenes
 	{
 		GameObject go = Make(name, parent, x, y);
 		go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+		return go;
+	}
+
+	// A panel over the scene that takes the taps on it.
+	static GameObject Popup(string name)
+	{
+		GameObject go = Sprite(name, null, 0, 0);
+		go.AddComponent<BoxCollider2D>();
 		return go;
 	}
 
