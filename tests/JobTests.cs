@@ -35,6 +35,7 @@ public class JobTests
 		Play.Do("tap SoundBtn");
 		Assert.Equal(0, MSound.volume);
 		Assert.Equal(0.5f, Play.Get<SpriteRenderer>("SoundBtn").color.a);
+		Assert.Equal(1, Play.Find("SoundBtn").transform.localScale.x);
 		Assert.Equal(0, Play.Get<MSlider>("SoundSlider").value);
 		Assert.Contains("sound UpSnd volume 0", Play.output.ToString());
 		Play.Do("tap SoundBtn");
