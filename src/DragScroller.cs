@@ -35,12 +35,12 @@ public class DragScroller : MonoBehaviour {
     private bool is_next_button_pressed = true;
 
 	private void left_arrow_onclick_handler() {
-		is_next_button_pressed = false;
+		if (!is_in_move) is_next_button_pressed = false;
 		move_to_other_mode();
 	}
 	
 	private void right_arrow_onclick_handler() {
-		is_next_button_pressed = true;//右を押すと、次の場所を中心点と置く移動
+		if (!is_in_move) is_next_button_pressed = true;//右を押すと、次の場所を中心点と置く移動
 		move_to_other_mode();
 	}
 
@@ -145,7 +145,8 @@ public class DragScroller : MonoBehaviour {
 			else {
 				index = (i > 0) ? i - 1 : items.Length-1;
 			}
-			objects[i].renderer.sortingOrder = i;
+			// Each item keeps its drawing order until the reorder halfway through the move.
+			objects[i].renderer.sortingOrder = Mathf.Abs(items.Length - 2*i);
 			iTween.MoveTo(objects[i], iTween.Hash("position", new Vector3(points[index].x, points[index].y, 0),
 			                                      "time", 0.2f, 
 			                                      "easetype", iTween.EaseType.linear));
@@ -202,9 +203,9 @@ public class DragScroller : MonoBehaviour {
 	
 	private void objects_change_layer_order () { 
 		for (int i=0; i<items.Length; i++)  {
-			// With 4 items the orders are 3, 2, 1, 0 for indices 0 to 3, so the front item draws
-			// on top.
-			objects[i].renderer.sortingOrder = Mathf.Abs(items.Length/2 + 1 - i);
+			// With 4 items the orders are 4, 2, 0, 2 for indices 0 to 3: the front item draws on
+			// top, the two side items alike, and the back item below them.
+			objects[i].renderer.sortingOrder = Mathf.Abs(items.Length - 2*i);
 			objects[i].renderer.sortingLayerName = "ui";
 		}
 	}

@@ -359,7 +359,7 @@ public class Game : MScene {
             if (activeButtonID < 8) SystemDyingValue[activeButtonID] += 0.01f/Difficult; // если симптом лежит в диапазоне от 1 до 8, 
                                                                                          //то повышает скорость убывания здоровья этой системы на 0.01*
             else if (activeButtonID == 8) SystemDyingSpeed += 0.001f/Difficult; // в случае номера симптома 9, @SystemDyingSpeed прибавляется 0.001*
-            else if (activeButtonID == 9) DiagnosisSpeed /= 0.8f/Difficult; // если выбран 10-й симптома - разделение на 0.8*
+            else if (activeButtonID == 9) DiagnosisSpeed *= 0.8f/Difficult; // если выбран 10-й симптома - умножение на 0.8*
             else if (activeButtonID == 10) spawnTime -= 1 / Difficult; // если 11 - вычитание 1*
             else if (activeButtonID == 11)
             {
@@ -589,6 +589,7 @@ public class Game : MScene {
         StopCoroutine("NewsPop");
         StartCoroutine("NewsPop", new object[]{ text, header, type});
         NewsPopup.SetActive(true);
+        BackButton.AddAction(delegate { BackButton.RemoveAction(); NewsPopup.SetActive(false); Time.timeScale = 1; });
     }
 	
     /** coroutine that spawns bonus popups */
@@ -726,8 +727,10 @@ public class Game : MScene {
     /** pause when application focus changes */
     void OnApplicationFocus(bool focusStatus)
     {
-        // This pauses both when focus is lost and when it is regained, leaving the player to
-        // resume.
+        // Losing the focus pauses as the pause button does, leaving the player to resume;
+        // regaining it, or losing it while paused, changes nothing.
+        if (focusStatus || Pause.activeSelf) return;
+        BackButton.AddAction(delegate { BackButton.RemoveAction(); Pause.SetActive(false); Time.timeScale = 1; tutorial.resumeTutorial(); });
         Pause.SetActive(true);
         Time.timeScale = 0;
 	}

@@ -49,7 +49,8 @@ public class MButton : MUIComponent
         if (onDown != null) onDown(this);
         if (bonusPopup)
         {
-            // Each press adds another click handler that grants 100 DNA and hides this object.
+            // The first press adds the click handler that grants 100 DNA and hides this object.
+            bonusPopup = false;
             GetComponent<BoxCollider2D>().enabled = true;
             GetComponent<MButton>().onClick += delegate(MButton a)
             {

@@ -24,7 +24,7 @@ public class Settings : MScene {
 		MSlider sslider = getSlider("SoundSlider");
 		// A volume at or near zero dims its button to half alpha, so the button shows the muted
 		// state.
-		sbtn.alpha = MSound.volume <= 0.0021f? 0.5f : 1f;
+		sbtn.alpha = MSound.volume <= 0.002? 0.5f : 1f;
 		mbtn.alpha = MMusic.volume <= 0.002? 0.5f : 1f;
 		mslider.value = MMusic.volume;
 		sslider.value = MSound.volume;

@@ -130,9 +130,11 @@ public class JobTests
 		Play.Do("tap SymptomsBtn");
 		Assert.True(Play.Shown("SymptomsMenu"));
 		Assert.False(Play.Shown("SystemMenu"));
+		Game.Dna = 12;
 		Play.Do("tap VirusSystemBtn9");
 		Assert.Equal("Difficulty of diagnosing", Play.Text("UpgradeType"));
 		Assert.Equal("9 BIO points", Play.Text("LabelCost"));
+		Play.Do("tap Evolve");
 
 		Play.Do("tap VirusBackBtn");
 		Assert.False(Play.Shown("VirusMenu"));
@@ -141,6 +143,11 @@ public class JobTests
 		Play.Do("tap VirusBtn", "back");
 		Assert.False(Play.Shown("VirusMenu"));
 		Assert.Equal(1, Time.timeScale);
+
+		// The harder diagnosis keeps a system at 0.35 health from starting the cure.
+		Game.instance.SystemHealth[1] = 0.35f;
+		Play.Do("wait 5.1");
+		Assert.False(Play.Shown("NewsPopup"));
 	}
 
 	[Fact]
@@ -177,9 +184,13 @@ public class JobTests
 		Assert.False(Play.Shown("Pause"));
 		Assert.Equal(1, Time.timeScale);
 
+		Play.Do("focus true");
+		Assert.False(Play.Shown("Pause"));
 		Play.Do("focus false");
 		Assert.True(Play.Shown("Pause"));
 		Assert.Equal(0, Time.timeScale);
+		Play.Do("tap PlayBtn", "back");
+		Assert.True(Play.Shown("Pause"));
 		Play.Do("tap MenuBtn", "wait 2");
 		Assert.Contains("scene Menu", Play.output.ToString());
 		Assert.Contains("TutorialPass\tTrue", File.ReadAllText(PlayerPrefs.path));
@@ -239,7 +250,9 @@ public class JobTests
 		Play.Do("wait 4.1");
 		Assert.True(Play.Shown("NewsPopup"));
 		Assert.Equal("Cure progress", Play.Text("NewsHeader"));
-		Play.Do("tap CloseNews", "wait 3");
+		Play.Do("tap CloseNews", "wait 3", "back");
+		Assert.True(Play.Shown("Pause"));
+		Play.Do("back");
 		Assert.True(Play.Find("CureBar").transform.localScale.x > 0.002f);
 		Game.instance.cure = 0.999f;
 		Play.Do("wait 3");
@@ -321,6 +334,12 @@ public class JobTests
 		Assert.Equal(0, items[0].transform.position.x, 3);
 		Assert.Equal(-0.2f, items[0].transform.position.y, 3);
 		Assert.Equal(1, items[0].transform.localScale.x, 3);
+
+		// A press the other way while the carousel turns is dropped, and the next turn still
+		// takes the front item one place on.
+		Play.Do("tap RightArrow", "tap LeftArrow", "wait 0.3", "tap RightArrow", "wait 0.3");
+		Assert.Equal(0.2f, items[0].transform.position.y, 3);
+		Assert.Equal(-0.2f, items[2].transform.position.y, 3);
 	}
 
 	[Fact]
