@@ -103,9 +103,9 @@ public class DragScroller : MonoBehaviour {
 	/// </summary>
 	private void locate_arrows () {//矢印指定用の補助関数
 		(leftarrow.GetComponent<MSprite>()).y = rightarrow.GetComponent<MSprite>().y = objects[0].transform.position.y;
-		((MSprite)leftarrow.GetComponent<MSprite>()).x = objects[0].transform.position.x -
+		leftarrow.GetComponent<MSprite>().x = objects[0].transform.position.x -
 		(Radius + leftarrow.GetComponent<MSprite>().width/2 + objects[0].GetComponent<MSprite>().width/2);
-		((MSprite)rightarrow.GetComponent<MSprite>()).x = objects[0].transform.position.x +
+		rightarrow.GetComponent<MSprite>().x = objects[0].transform.position.x +
 		Radius + rightarrow.GetComponent<MSprite>().width/2 + objects[0].GetComponent<MSprite>().width/2;
 	}
 	
