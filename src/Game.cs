@@ -422,8 +422,7 @@ public class Game : MScene {
 	
     /** запускает всех корутины */
     private void StartAllCoroutines(){	
-		object[] p = new object[1]; 
-		StartCoroutine ("NewsPop",p ); //advice popup
+		StartCoroutine ("NewsPop",new object[1] ); //advice popup
         StartCoroutine(OneDay()); // 1 day coroutine
         StartCoroutine(SpawnPopup()); // bonus popups
         StartCoroutine(VirusActivity()); // virus activity
@@ -677,9 +676,8 @@ public class Game : MScene {
                 Time.timeScale = 1;
             });
             Time.timeScale = 0;
-            object[] p = new object[1];
             // Each news popup schedules the next random one, forming an endless chain.
-            StartCoroutine("NewsPop", p);                                                // start corutine usual news
+            StartCoroutine("NewsPop", new object[1]);                                     // start corutine usual news
   
     }
 	//news
