@@ -242,7 +242,7 @@ public class Tutorial : MonoBehaviour {
 					if (step == StepTutor.Show_ability || step == StepTutor.Show_evolve) {
 						// A tap is ignored until StaticData.dnaPoints reaches 7. Once it does, the
 						// tutorial moves straight to the evolve step.
-						if (StaticData.dnaPoints >= 7) {
+						if (StaticData.dnaPoints >= StaticData.minAbilityCost) {
 							StopAllCoroutines();
 							finger.SetActive(false);
 							step = StepTutor.Show_evolve;
