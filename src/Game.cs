@@ -270,7 +270,7 @@ public class Game : MScene {
                 Time.timeScale = 1;
                 VirusMenu.SetActive(false);
                 MainScreen.SetActive(true);
-                TriedBlink();
+                RestartBlink();
                 // OnBackDiseaseClicked is called without a null check, so at least one subscriber
                 // must be attached before the menu is closed.
                 OnBackDiseaseClicked();
@@ -301,7 +301,7 @@ public class Game : MScene {
             Time.timeScale = 1;
             VirusMenu.SetActive(false); //deactivate menu
             MainScreen.SetActive(true); //activate main screen
-                TriedBlink();
+                RestartBlink();
                 OnBackDiseaseClicked();
 		};
 
@@ -463,7 +463,7 @@ public class Game : MScene {
 		                                            UnityEngine.Random.Range(-SpawnAreas[number].size.y / 2, SpawnAreas[number].size.y / 2),-1);
         // The same area index can be added more than once if several bonuses appear there.
         panelNumbers.Add(number);
-        TriedBlink();
+        RestartBlink();
         popup.BonusRemoved += removeBonus;
         if(BonusCreated!=null) BonusCreated(popup);
 
@@ -480,7 +480,7 @@ public class Game : MScene {
 	}
 
     
-    private void TriedBlink(){
+    private void RestartBlink(){
         if (panelNumbers.Count != 0)
         {
             // All blinking stops before any starts again, so panels that were blinking restart in
