@@ -171,7 +171,7 @@ public class Tutorial : MonoBehaviour {
 			private void checkIfEvolveBtnWasntTapped() {
 				if (tutor_active && step == StepTutor.Show_evolve || step == StepTutor.Show_ability) {
 					step = StepTutor.Show_disease;
-					StartCoroutine(Dummy(3));
+					StartCoroutine(ShowNextAfter(3));
 				}
 			}
 
@@ -246,7 +246,7 @@ public class Tutorial : MonoBehaviour {
 							StopAllCoroutines();
 							finger.SetActive(false);
 							step = StepTutor.Show_evolve;
-							StartCoroutine(Dummy(0));
+							StartCoroutine(ShowNextAfter(0));
 						}
 					}
 				}
@@ -265,7 +265,7 @@ public class Tutorial : MonoBehaviour {
 						but.onClick -= this.directionTap;
 					}
 					step = StepTutor.Show_disease;
-					StartCoroutine(Dummy(3));
+					StartCoroutine(ShowNextAfter(3));
 				}
 			}
 
@@ -289,7 +289,7 @@ public class Tutorial : MonoBehaviour {
 					// button on a screen being left.
 					finger.transform.parent = transform;
 					step = StepTutor.Show_exit;
-					StartCoroutine(Dummy(0));
+					StartCoroutine(ShowNextAfter(0));
 				}
 			}
 
@@ -402,7 +402,7 @@ public class Tutorial : MonoBehaviour {
 				}
 			}
 
-			IEnumerator Dummy(int time) {
+			IEnumerator ShowNextAfter(int time) {
 				yield return new WaitForSeconds(time);
 				WhatNextShow();
 			}
@@ -448,7 +448,7 @@ public class Tutorial : MonoBehaviour {
 			if (!StaticData.isTutorialPassed) {
 				tutor_active = true;
 				// The first hint appears 8 seconds after the tutorial starts.
-				StartCoroutine(Dummy(8));
+				StartCoroutine(ShowNextAfter(8));
 			}
 		}
 
@@ -463,7 +463,7 @@ public class Tutorial : MonoBehaviour {
 		public void resumeTutorial() {
 			StartSelecting();
 			// Re-shows the hint for whatever step was current when the tutorial was paused.
-			StartCoroutine(Dummy(0));
+			StartCoroutine(ShowNextAfter(0));
 		}
 
 		public void endTutorial() {
