@@ -503,7 +503,7 @@ public class Game : MScene {
 		// zero on later ticks.
 		bool[] SystemHealthy = { true, true, true, true, true, true, true, true }; // bool health array (set all to true)
 		
-        int totalHealth = 0;                                                       // count of systems overcome
+        int systemsOvercome = 0;                                                   // count of systems overcome
 		while (true){
 			for(int i = 0; i < SystemHealth.Length; i++){                          // for every systems
 				SystemHealth[i] -= SystemDyingValue[i];                            // get systemhealth and decrease in SystemDyingValue
@@ -511,10 +511,10 @@ public class Game : MScene {
                     if (SystemHealthy[i])                                          // if it is a first time
                         {
 					    SystemHealthy[i] = false;                                  //SystemHealthy = false
-					    totalHealth++;                                             // temporary health var++ (value of overall healedbases)
+					    systemsOvercome++;                                         // one more system overcome
 					    // Victory needs all eight systems overcome; the loop assumes eight entries
 					    // in SystemHealth, SystemDyingValue, Fillers and Panels.
-					    if(totalHealth == 8) StartCoroutine(Victory());            // if totalhealth == 8 - game over
+					    if(systemsOvercome == 8) StartCoroutine(Victory());        // if systemsOvercome == 8 - game over
                         }                          
 
                     SystemHealth[i] = 0;                                           // system health = 0 
