@@ -145,8 +145,6 @@ public class DragScroller : MonoBehaviour {
 			else {
 				index = (i > 0) ? i - 1 : items.Length-1;
 			}
-			// Each item keeps its drawing order until the reorder halfway through the move.
-			objects[i].renderer.sortingOrder = Mathf.Abs(items.Length - 2*i);
 			iTween.MoveTo(objects[i], iTween.Hash("position", new Vector3(points[index].x, points[index].y, 0),
 			                                      "time", 0.2f, 
 			                                      "easetype", iTween.EaseType.linear));
