@@ -728,8 +728,6 @@ public class Game : MScene {
         // Losing the focus pauses as the pause button does, leaving the player to resume;
         // regaining it, or losing it while paused, changes nothing.
         if (focusStatus || Pause.activeSelf) return;
-        BackButton.AddAction(delegate { BackButton.RemoveAction(); Pause.SetActive(false); Time.timeScale = 1; tutorial.resumeTutorial(); });
-        Pause.SetActive(true);
-        Time.timeScale = 0;
+        PauseBtn.onClick(PauseBtn);
 	}
 }

@@ -188,6 +188,7 @@ public class JobTests
 		Assert.False(Play.Shown("Pause"));
 		Play.Do("focus false");
 		Assert.True(Play.Shown("Pause"));
+		Assert.False(StaticData.selecting);
 		Assert.Equal(0, Time.timeScale);
 		Play.Do("tap PlayBtn", "back");
 		Assert.True(Play.Shown("Pause"));
