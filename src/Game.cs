@@ -453,7 +453,7 @@ public class Game : MScene {
     /** создает новый popup бонуса в случайной точке области спавна */
 	public void createBonusPopup(int number) {
 		GameObject go = (GameObject)Instantiate(BonusPopup);
-		BonusPopup popup = go.transform.GetComponent<BonusPopup>();
+		BonusPopup popup = go.GetComponent<BonusPopup>();
 		popup.baseID = number;
 		// Parenting first lets the random local position below place the popup within the collider
 		// box, centred on the area, at z -1 so it draws in front.

@@ -28,7 +28,7 @@ public class Panel : MonoBehaviour
         {
             if (ss.gameObject.name == "Icon")
             {
-                ss.GetComponent<SpriteRenderer>().color = new Color(1.0f, 0.235f, 0.235f);
+                ss.color = new Color(1.0f, 0.235f, 0.235f);
             }
         }
     }
